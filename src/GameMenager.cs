@@ -318,10 +318,9 @@ public class GameMenager : MonoBehaviour
                 //düşman katları ekle
                 for (int j = 0; j < dusman_kat_ekleme_noktasi.Length; j++)
                 {
-                    // Uses >, not >=, so slot j == KatSayisi is still filled; Katlar and Silahlar
-                    // need KatSayisi + 1 entries or this indexes past them. Enemy floors have no
-                    // -1 empty marker.
-                    if (j > levelData.Levels[i].KatSayisi)
+                    // Slots from KatSayisi on stay empty, so Katlar and Silahlar need KatSayisi
+                    // entries. Enemy floors have no -1 empty marker.
+                    if (j >= levelData.Levels[i].KatSayisi)
                     {
                         dusman_kat_ekleme_noktasi[j] = null; // Editördeki ekleme noktası nesnelerini null la
                     }

@@ -1,0 +1,9 @@
+using System;
+
+// Plays the engine's part: loads the menu, then runs frames for each typed line until input ends.
+Host.Start();
+string line;
+while ((line = Console.ReadLine()) != null)
+{
+    Host.Do(line);
+}

@@ -1,0 +1,4 @@
+// Stand-in for Firebase: the game only imports these namespaces, so they are empty.
+namespace Firebase.Analytics { }
+
+namespace Firebase.Extensions { }

@@ -1,0 +1,49 @@
+using System.IO;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as a device does: a fresh program, its own save folder (with an earlier save
+/// laid there when given) and the example's scenes, then takes the example's typed lines.
+/// </summary>
+static class Device
+{
+    public static void Start(string prefs = null)
+    {
+        PlayerLoop.Reset();
+        GameMenager.zorluk = 1;
+        ReklamMenagerLevel.oyunBitti = false;
+        ReklamStart.FullScrean_int = 0;
+        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        if (prefs != null) File.WriteAllText(PlayerPrefs.FilePath, prefs);
+        Host.Start();
+    }
+
+    /// <summary>From the menu into the saved level, as How to play's Play button does.</summary>
+    public static GameMenager Level(string prefs = null)
+    {
+        Start(prefs);
+        Do("click HowToPlay Playgame", "wait 0.2");
+        return Find("GameMenager").GetComponent<GameMenager>();
+    }
+
+    public static void Do(params string[] lines)
+    {
+        foreach (var line in lines) Host.Do(line);
+    }
+
+    public static GameObject Find(string name) => Host.Find(name);
+
+    public static string Text(string name) => Find(name).GetComponent<TMP_Text>().text;
+
+    /// <summary>The floors standing on the spawn points, each as floor+weapon prefab names.</summary>
+    public static string Tower(GameObject[] points) => string.Join(",", points
+        .Where(p => p != null && p.transform.childCount > 0)
+        .Select(p => p.transform.GetChild(0))
+        .Select(kat => kat.name + (kat.GetChild(0).childCount > 0 ? "+" + kat.GetChild(0).GetChild(0).name : ""))
+        .Select(name => name.Replace("(Clone)", "")));
+}
