@@ -60,7 +60,7 @@ public static class Scenes
         var bomba = Obj("bomba2");
         bomba.AddComponent<AudioSource>();
         bomba.AddComponent<Rigidbody2D>();
-        bomba.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
+        bomba.AddComponent<BoxCollider2D>().size = new Vector2(0.1f, 0.1f);
         bomba.AddComponent<BonusBombaEfek>();
         Resources.Register("efekler/bomba2", bomba);
 
