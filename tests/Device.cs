@@ -7,14 +7,16 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Starts the game as a device does: a fresh program, its own save folder (with an earlier save
-/// laid there when given) and the example's scenes, then takes the example's typed lines.
+/// Starts the game as a device does: a fresh program, offline unless asked, its own save folder
+/// (with an earlier save laid there when given) and the example's scenes, then takes the example's
+/// typed lines.
 /// </summary>
 static class Device
 {
-    public static void Start(string prefs = null)
+    public static void Start(string prefs = null, bool online = false)
     {
         PlayerLoop.Reset();
+        Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
         GameMenager.zorluk = 1;
         ReklamMenagerLevel.oyunBitti = false;
         ReklamStart.FullScrean_int = 0;

@@ -107,10 +107,11 @@ public class LevelTests
     }
 
     [Fact]
-    public void BombFliesToTheTouchedFloorAndTakesHalfItsPower()
+    public void BombFliesToTheTouchedFloorAndTakesHalfItsFullPower()
     {
         var manager = Device.Level("{\"Float\":{\"bomba\":1}}");
         var floor = Dusman(manager, 0);
+        floor.live_strong = 80;
 
         Device.Do("click BombaPanel", "touch 5 -3");
 
@@ -120,7 +121,7 @@ public class LevelTests
         Assert.Equal("0", Text(manager.BombaText));
 
         Device.Do("wait 1");
-        Assert.Equal(50, floor.live_strong);
+        Assert.Equal(30, floor.live_strong);
         Assert.Null(Device.Find("bomba2(Clone)"));
     }
 

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text.Json;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -114,7 +115,7 @@ namespace UnityEngine
             try
             {
                 using var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-                using var response = client.GetAsync(url).Result;
+                using var response = Task.Run(() => client.GetAsync(url)).Result;
                 bytes = response.Content.ReadAsByteArrayAsync().Result;
                 text = System.Text.Encoding.UTF8.GetString(bytes);
                 if (!response.IsSuccessStatusCode) error = $"{(int)response.StatusCode} {response.ReasonPhrase}";

@@ -246,7 +246,7 @@ namespace UnityEngine
             {
                 case WaitForSeconds wait:
                     float until = Time.time + wait.seconds;
-                    waiting = () => Time.time >= until - 1e-4f;
+                    waiting = () => Time.time >= until - PlayerLoop.FixedStep / 2;
                     break;
                 case AsyncOperation operation:
                     waiting = () => operation.isDone;
