@@ -38,6 +38,23 @@ static class Device
         foreach (var line in lines) Host.Do(line);
     }
 
+    /// <summary>What the game prints meanwhile.</summary>
+    public static string Output(System.Action run)
+    {
+        var output = new StringWriter();
+        var console = System.Console.Out;
+        System.Console.SetOut(output);
+        try
+        {
+            run();
+        }
+        finally
+        {
+            System.Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
     public static GameObject Find(string name) => Host.Find(name);
 
     public static string Text(string name) => Find(name).GetComponent<TMP_Text>().text;
