@@ -2,18 +2,19 @@ using System.IO;
 using System.Linq;
 using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
 /// Starts the game as a device does: a fresh program, offline unless asked, its own save folder
-/// (with an earlier save laid there when given) and the example's scenes, then takes the example's
-/// typed lines.
+/// (with an earlier save laid there when given) and the example's scenes (setUp may change the menu
+/// as the editor holds it before it starts), then takes the example's typed lines.
 /// </summary>
 static class Device
 {
-    public static void Start(string prefs = null, bool online = false)
+    public static void Start(string prefs = null, bool online = false, System.Action setUp = null)
     {
         PlayerLoop.Reset();
         Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
@@ -22,13 +23,17 @@ static class Device
         ReklamStart.FullScrean_int = 0;
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         if (prefs != null) File.WriteAllText(PlayerPrefs.FilePath, prefs);
-        Host.Start();
+        Scenes.Register();
+        SceneManager.LoadSceneAsync("menu");
+        PlayerLoop.Frame();
+        setUp?.Invoke();
+        PlayerLoop.Frame();
     }
 
     /// <summary>From the menu into the saved level, as How to play's Play button does.</summary>
-    public static GameMenager Level(string prefs = null)
+    public static GameMenager Level(string prefs = null, System.Action setUp = null)
     {
-        Start(prefs);
+        Start(prefs, setUp: setUp);
         Do("click HowToPlay Playgame", "wait 0.2");
         return Find("GameMenager").GetComponent<GameMenager>();
     }
