@@ -11,11 +11,13 @@ using UnityEngine.UI;
 /// </summary>
 public static class Host
 {
-    public static void Start()
+    /// <summary>Loads the menu; setUp may change it, as the editor holds it, before it starts.</summary>
+    public static void Start(Action setUp = null)
     {
         Scenes.Register();
         SceneManager.LoadSceneAsync("menu");
         PlayerLoop.Frame();
+        setUp?.Invoke();
         PlayerLoop.Frame();
         Console.WriteLine("persistentDataPath: " + Application.persistentDataPath);
     }

@@ -5,5 +5,12 @@ Host.Start();
 string line;
 while ((line = Console.ReadLine()) != null)
 {
-    Host.Do(line);
+    try
+    {
+        Host.Do(line);
+    }
+    catch (Exception e)
+    {
+        Console.WriteLine(e.GetBaseException().Message);
+    }
 }

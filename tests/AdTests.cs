@@ -34,6 +34,7 @@ public class AdTests
         var button = SoundManager.Instance.butonKaynak;
         Assert.True(button.isPlaying && button.clip.name == "buton");
         Assert.True(reklam.videoAktif.activeSelf);
+        Assert.Equal(!unityAds, ReklamStart.rewardBasedVideo.IsLoaded());
         Assert.True(Advertisement.IsReady());
     }
 

@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,11 +22,7 @@ static class Device
         ReklamStart.FullScrean_int = 0;
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         if (prefs != null) File.WriteAllText(PlayerPrefs.FilePath, prefs);
-        Scenes.Register();
-        SceneManager.LoadSceneAsync("menu");
-        PlayerLoop.Frame();
-        setUp?.Invoke();
-        PlayerLoop.Frame();
+        Host.Start(setUp);
     }
 
     /// <summary>From the menu into the saved level, as How to play's Play button does.</summary>

@@ -55,7 +55,7 @@ public class LTDescr
         passed += Time.deltaTime;
         float length = pingPongLoops > 0 ? time * 2 * pingPongLoops : time;
         float cycle = Math.Min(passed, length) / time;
-        float t = Math.Min(cycle - (int)cycle, 1);
+        float t = cycle - (int)cycle;
         if (passed >= length) t = pingPongLoops > 0 ? 0 : 1;
         else if (pingPongLoops > 0 && (int)cycle % 2 == 1) t = 1 - t;
         apply(Ease(t));
