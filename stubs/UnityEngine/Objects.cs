@@ -166,6 +166,13 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
+        internal override Component Clone()
+        {
+            var copy = (MonoBehaviour)base.Clone();
+            copy.awoken = copy.started = false;
+            return copy;
+        }
+
         public void Invoke(string methodName, float time) =>
             PlayerLoop.invokes.Add((this, methodName, Time.time + time));
 
