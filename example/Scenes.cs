@@ -29,9 +29,13 @@ public static class Scenes
     {
         for (int i = 0; i < 3; i++)
         {
-            Resources.Register("katlar/kat" + i, Floor("Ben", Obj("kat").AddComponent<kat_deneme>(), 100 + 50 * i));
+            var kat = Floor("Ben");
+            kat.AddComponent<kat_deneme>().live_strong = 100 + 50 * i;
+            Resources.Register("katlar/kat" + i, kat);
             Resources.Register("silahlar/silah" + i, Obj("silah"));
-            Resources.Register("dusman/katlar/dusman_kat" + i, Floor("Dusman", Obj("kat").AddComponent<dusman_kat_deneme>(), 100 + 50 * i));
+            var dusmanKat = Floor("Dusman");
+            dusmanKat.AddComponent<dusman_kat_deneme>().live_strong = 100 + 50 * i;
+            Resources.Register("dusman/katlar/dusman_kat" + i, dusmanKat);
             var silah = Obj("silah");
             silah.AddComponent<Animator>();
             silah.AddComponent<DusmanKuesiniDondurEkKod>();
@@ -75,13 +79,11 @@ public static class Scenes
     }
 
     /// <summary>A floor: a box the player can touch, child 0 holds the weapon, child 1 the bomb animation.</summary>
-    static GameObject Floor<T>(string tag, T script, float health) where T : MonoBehaviour
+    static GameObject Floor(string tag)
     {
-        var floor = script.gameObject;
+        var floor = Obj("kat");
         floor.tag = tag;
         floor.AddComponent<BoxCollider2D>().size = new Vector2(2, 1);
-        if (script is kat_deneme kat) kat.live_strong = health;
-        if (script is dusman_kat_deneme dusmanKat) dusmanKat.live_strong = health;
         Obj("silah_yeri", floor, 0, 0.3f);
         Obj("animasyon", floor).AddComponent<Animator>();
         return floor;

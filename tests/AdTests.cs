@@ -57,14 +57,9 @@ public class AdTests
         var manager = Device.Level(setUp: () => NoAds(admob: unityAds, unity: false));
         var reklam = Device.Find("ReklamMenagerLevel").GetComponent<ReklamMenagerLevel>();
         var up = lose ? reklam.videoAktifGameOver : reklam.videoAktif;
-        var floors = lose ? manager.kat_ekleme_noktasi : manager.dusman_kat_ekleme_noktasi;
-        foreach (var point in floors)
-            if (point != null && point.transform.childCount > 0)
-            {
-                var floor = point.transform.GetChild(0);
-                if (lose) floor.GetComponent<kat_deneme>().live_strong = 0;
-                else floor.GetComponent<dusman_kat_deneme>().live_strong = 0;
-            }
+        for (int i = 0; i < 2; i++)
+            if (lose) Device.Ben(manager, i).live_strong = 0;
+            else Device.Dusman(manager, i).live_strong = 0;
 
         Device.Do("wait 0.3");
         Assert.True(up.activeSelf);
@@ -83,8 +78,7 @@ public class AdTests
     {
         var manager = Device.Level(setUp: () => NoAds(admob: noAd, unity: false));
         ReklamStart.FullScrean_int = 4;
-        foreach (var point in manager.dusman_kat_ekleme_noktasi)
-            if (point != null) point.transform.GetChild(0).GetComponent<dusman_kat_deneme>().live_strong = 0;
+        Device.Dusman(manager, 0).live_strong = Device.Dusman(manager, 1).live_strong = 0;
 
         var output = Device.Output(() => Device.Do("wait 1.3"));
         Assert.Equal(count, ReklamStart.FullScrean_int);

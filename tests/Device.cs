@@ -57,6 +57,12 @@ static class Device
 
     public static GameObject Find(string name) => Host.Find(name);
 
+    public static kat_deneme Ben(GameMenager manager, int i) =>
+        manager.kat_ekleme_noktasi[i].transform.GetChild(0).GetComponent<kat_deneme>();
+
+    public static dusman_kat_deneme Dusman(GameMenager manager, int i) =>
+        manager.dusman_kat_ekleme_noktasi[i].transform.GetChild(0).GetComponent<dusman_kat_deneme>();
+
     public static string Text(string name) => Find(name).GetComponent<TMP_Text>().text;
 
     /// <summary>The floors standing on the spawn points, each as floor+weapon prefab names.</summary>

@@ -6,12 +6,6 @@ using Xunit;
 
 public class LevelTests
 {
-    static kat_deneme Ben(GameMenager manager, int i) =>
-        manager.kat_ekleme_noktasi[i].transform.GetChild(0).GetComponent<kat_deneme>();
-
-    static dusman_kat_deneme Dusman(GameMenager manager, int i) =>
-        manager.dusman_kat_ekleme_noktasi[i].transform.GetChild(0).GetComponent<dusman_kat_deneme>();
-
     static string Text(GameObject go) => go.GetComponent<TMP_Text>().text;
 
     [Fact]
@@ -89,7 +83,7 @@ public class LevelTests
     public void FreezeStopsTheTouchedFloorsWeaponForItsTime()
     {
         var manager = Device.Level("{\"Float\":{\"dondurma\":2}}");
-        var floor = Dusman(manager, 1).transform;
+        var floor = Device.Dusman(manager, 1).transform;
         var weapon = floor.GetChild(0).GetChild(0).GetComponent<Animator>();
 
         Device.Do("click DondurmaPanel", "touch 5 -1.8", "wait 1");
@@ -110,7 +104,7 @@ public class LevelTests
     public void BombFliesToTheTouchedFloorAndTakesHalfItsFullPower()
     {
         var manager = Device.Level("{\"Float\":{\"bomba\":1}}");
-        var floor = Dusman(manager, 0);
+        var floor = Device.Dusman(manager, 0);
         floor.live_strong = 80;
 
         Device.Do("click BombaPanel", "touch 5 -3");
@@ -130,8 +124,8 @@ public class LevelTests
     {
         var manager = Device.Level();
 
-        Dusman(manager, 0).live_strong = 0;
-        Ben(manager, 1).live_strong = 100;
+        Device.Dusman(manager, 0).live_strong = 0;
+        Device.Ben(manager, 1).live_strong = 100;
         Device.Do("wait 0.2");
         Assert.True(manager.dusman_kat_ekleme_noktasi[0] == null);
         Assert.NotEqual("100", Text(manager.parasay));
@@ -151,11 +145,11 @@ public class LevelTests
         var manager = Device.Level("{\"Int\":{\"zorluk\":3},\"Float\":{\"para\":50}}");
         if (health < 250)
         {
-            Ben(manager, 0).live_strong = health;
-            Ben(manager, 1).live_strong = 0;
+            Device.Ben(manager, 0).live_strong = health;
+            Device.Ben(manager, 1).live_strong = 0;
             Device.Do("wait 0.2");
         }
-        Dusman(manager, 0).live_strong = Dusman(manager, 1).live_strong = 0;
+        Device.Dusman(manager, 0).live_strong = Device.Dusman(manager, 1).live_strong = 0;
 
         Device.Do("wait 0.3");
         var buttons = manager.GetComponent<GameManagerButons>();
@@ -177,7 +171,7 @@ public class LevelTests
         var manager = Device.Level("{\"Int\":{\"levelcpu\":2,\"zorluk\":3}}");
         Assert.Equal(1, GameMenager.zorluk);
 
-        Ben(manager, 0).live_strong = Ben(manager, 1).live_strong = 0;
+        Device.Ben(manager, 0).live_strong = Device.Ben(manager, 1).live_strong = 0;
         Device.Do("wait 0.3");
         Assert.True(Device.Find("PanelKaybettiniz").activeSelf);
         Assert.Equal("0", Device.Text("KaybedilenPara"));
@@ -195,7 +189,7 @@ public class LevelTests
     public void NextLevelSavesAndLoadsTheNextLevel()
     {
         var manager = Device.Level();
-        Dusman(manager, 0).live_strong = Dusman(manager, 1).live_strong = 0;
+        Device.Dusman(manager, 0).live_strong = Device.Dusman(manager, 1).live_strong = 0;
 
         Device.Do("wait 0.3", "click NextLevel", "wait 0.2");
 
@@ -211,8 +205,8 @@ public class LevelTests
     public void SelectLevelReloadsTheLevelScene(string button, bool lose)
     {
         var manager = Device.Level("{\"Int\":{\"levelcpu\":3}}");
-        if (lose) Ben(manager, 0).live_strong = Ben(manager, 1).live_strong = 0;
-        else Dusman(manager, 0).live_strong = Dusman(manager, 1).live_strong = Dusman(manager, 2).live_strong = 0;
+        if (lose) Device.Ben(manager, 0).live_strong = Device.Ben(manager, 1).live_strong = 0;
+        else Device.Dusman(manager, 0).live_strong = Device.Dusman(manager, 1).live_strong = Device.Dusman(manager, 2).live_strong = 0;
 
         Device.Do("wait 0.3", "click " + button, "wait 0.2");
 

@@ -5,9 +5,6 @@ using Xunit;
 
 public class ShotTests
 {
-    static dusman_kat_deneme Dusman(GameMenager manager, int i) =>
-        manager.dusman_kat_ekleme_noktasi[i].transform.GetChild(0).GetComponent<dusman_kat_deneme>();
-
     static MonoBehaviour Add(GameObject go, Type type) =>
         (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
 
@@ -53,7 +50,7 @@ public class ShotTests
     public void HomingShotTurnsToItsMovingTargetAndHitsIt(Type type, string clip, string effect, bool shakes)
     {
         var manager = Device.Level();
-        var target = Dusman(manager, 0);
+        var target = Device.Dusman(manager, 0);
         var shot = Fire(type, new Vector3(0, -2), target);
 
         Device.Do("wait 0.02");
@@ -66,7 +63,7 @@ public class ShotTests
         UntilGone(shot);
 
         Assert.True(shot == null);
-        Assert.Equal(100, Dusman(manager, 1).live_strong);
+        Assert.Equal(100, Device.Dusman(manager, 1).live_strong);
         AssertHit(target, effect, shakes, exact: clip == null);
     }
 
@@ -83,7 +80,7 @@ public class ShotTests
     public void AShotThatHitsNothingIsGoneAfterItsLifetime(Type type, float seconds)
     {
         var manager = Device.Level();
-        var shot = Fire(type, new Vector3(0, 5), Dusman(manager, 0));
+        var shot = Fire(type, new Vector3(0, 5), Device.Dusman(manager, 0));
 
         PlayerLoop.Run(seconds - 0.04f);
         Assert.True(shot);
@@ -97,7 +94,7 @@ public class ShotTests
     public void BallArcsAlongItsBezierFacingItsWayAndHits(Type type, string clip)
     {
         var manager = Device.Level();
-        var target = Dusman(manager, 1);
+        var target = Device.Dusman(manager, 1);
         var ball = Fire(type, new Vector3(0, 2.5f), target);
 
         // 4.3 above its end 0.3 left of the top floor: controls (-0.5, 2.5) and (1.7, 0.8), 1.1 s.
@@ -110,7 +107,7 @@ public class ShotTests
         Assert.Equal(clip, ball.GetComponent<AudioSource>().clip.name);
 
         UntilGone(ball);
-        Assert.Equal(100, Dusman(manager, 0).live_strong);
+        Assert.Equal(100, Device.Dusman(manager, 0).live_strong);
         AssertHit(target, "mermi_mavi_top_patlama", shakes: true);
     }
 
@@ -171,7 +168,7 @@ public class ShotTests
     {
         var manager = Device.Level();
         foreach (int i in new[] { 0, 1 })
-            ((BenMermi0)Fire(typeof(BenMermi0), new Vector3(0, -3 + 1.2f * i), Dusman(manager, i))).power = 100;
+            ((BenMermi0)Fire(typeof(BenMermi0), new Vector3(0, -3 + 1.2f * i), Device.Dusman(manager, i))).power = 100;
 
         Device.Do("wait 1");
         Assert.True(manager.dusman_kat_ekleme_noktasi.All(point => point == null));

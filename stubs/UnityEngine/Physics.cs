@@ -66,12 +66,12 @@ namespace UnityEngine
         /// <summary>Moves each body by its velocity and sends OnTriggerEnter2D to both sides of a new overlap.</summary>
         internal static void Step(List<GameObject> objects)
         {
-            var bodies = objects.Where(g => g.GetComponent<Rigidbody2D>() != null).ToList();
+            var bodies = objects.SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList();
             foreach (var body in bodies)
-                body.transform.position += (Vector3)body.GetComponent<Rigidbody2D>().velocity * PlayerLoop.FixedStep;
+                body.transform.position += (Vector3)body.velocity * PlayerLoop.FixedStep;
             var colliders = Colliders(objects).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
-            foreach (var mover in Colliders(bodies))
+            foreach (var mover in Colliders(bodies.Select(body => body.gameObject)))
                 foreach (var other in colliders)
                     if (other.gameObject != mover.gameObject && mover.Overlaps(other) && now.Add((mover, other)) && !touching.Contains((mover, other)))
                     {
