@@ -107,7 +107,7 @@ public class ReklamMenager : MonoBehaviour
 #if UNITY_EDITOR
         gameId = reklam.unity_video_adroid;
 #endif
-        Advertisement.Initialize(gameId, true);
+        Advertisement.Initialize(gameId, Debug.isDebugBuild);
     }
 
     void ParaKaydet(float para)

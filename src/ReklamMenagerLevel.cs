@@ -148,7 +148,7 @@ public class ReklamMenagerLevel : MonoBehaviour
         #if UNITY_EDITOR
         gameId = reklam.unity_video_adroid;
         #endif
-        Advertisement.Initialize(gameId, true);
+        Advertisement.Initialize(gameId, Debug.isDebugBuild);
     }
 
     void ParaKaydet(float para)

@@ -33,9 +33,9 @@ public class ReklamStart : MonoBehaviour
         gecisReklami.LoadAd(new AdRequest());
 
 #if UNITY_IOS
-        Advertisement.Initialize(unity_video_ios, true);
+        Advertisement.Initialize(unity_video_ios, Debug.isDebugBuild);
 #else
-        Advertisement.Initialize(unity_video_adroid, true);
+        Advertisement.Initialize(unity_video_adroid, Debug.isDebugBuild);
 #endif
     }
 

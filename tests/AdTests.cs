@@ -17,7 +17,7 @@ public class AdTests
     [InlineData(true)]
     public void MenuVideoPays250WhileAnAdIsThere(bool unityAds)
     {
-        Device.Start("{\"Float\":{\"para\":300}}", setUp: () => NoAds(admob: unityAds, unity: false));
+        Device.Start("{\"Float\":{\"para\":300}}", setUp: () => NoAds(admob: unityAds, unity: false), release: unityAds);
         var reklam = Device.Find("ReklamMenager").GetComponent<ReklamMenager>();
 
         Device.Do("wait 0.1");
@@ -36,6 +36,7 @@ public class AdTests
         Assert.True(reklam.videoAktif.activeSelf);
         Assert.Equal(!unityAds, ReklamStart.rewardBasedVideo.IsLoaded());
         Assert.True(Advertisement.IsReady());
+        if (unityAds) Assert.Contains("Ad: Unity Ads video", Device.Output(() => Device.Do("click VideoAktif")));
     }
 
     [Fact]
@@ -54,7 +55,7 @@ public class AdTests
     [InlineData(true, true, "KaybedilenPara", "250")]
     public void LevelEndVideoShowsOnceAndPaysOnThePanelUp(bool lose, bool unityAds, string coins, string paid)
     {
-        var manager = Device.Level(setUp: () => NoAds(admob: unityAds, unity: false));
+        var manager = Device.Level(setUp: () => NoAds(admob: unityAds, unity: false), release: unityAds);
         var reklam = Device.Find("ReklamMenagerLevel").GetComponent<ReklamMenagerLevel>();
         var up = lose ? reklam.videoAktifGameOver : reklam.videoAktif;
         for (int i = 0; i < 2; i++)
@@ -69,6 +70,12 @@ public class AdTests
         Assert.Equal(paid, Device.Text(coins));
         Assert.Equal(float.Parse(paid), PlayerPrefs.GetFloat("para"));
         Assert.False(up.activeSelf);
+        if (!unityAds) return;
+        Device.Do("click ReplayLevel", "wait 0.2");
+        manager = Device.Find("GameMenager").GetComponent<GameMenager>();
+        Device.Ben(manager, 0).live_strong = Device.Ben(manager, 1).live_strong = 0;
+        Device.Do("wait 0.3");
+        Assert.Contains("Ad: Unity Ads video", Device.Output(() => Device.Do("click " + up.name)));
     }
 
     [Theory]

@@ -7,15 +7,16 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Starts the game as a device does: a fresh program, offline unless asked, its own save folder
+/// Starts the game as a device does: a fresh program, offline and a development build unless asked, its own save folder
 /// (with an earlier save laid there when given) and the example's scenes (setUp may change the menu
 /// as the editor holds it before it starts), then takes the example's typed lines.
 /// </summary>
 static class Device
 {
-    public static void Start(string prefs = null, bool online = false, System.Action setUp = null)
+    public static void Start(string prefs = null, bool online = false, System.Action setUp = null, bool release = false)
     {
         PlayerLoop.Reset();
+        Debug.isDebugBuild = !release;
         Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
         GameMenager.zorluk = 1;
         ReklamMenagerLevel.oyunBitti = false;
@@ -26,9 +27,9 @@ static class Device
     }
 
     /// <summary>From the menu into the saved level, as How to play's Play button does.</summary>
-    public static GameMenager Level(string prefs = null, System.Action setUp = null)
+    public static GameMenager Level(string prefs = null, System.Action setUp = null, bool release = false)
     {
-        Start(prefs, setUp: setUp);
+        Start(prefs, setUp: setUp, release: release);
         Do("click HowToPlay Playgame", "wait 0.2");
         return Find("GameMenager").GetComponent<GameMenager>();
     }

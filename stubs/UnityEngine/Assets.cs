@@ -103,6 +103,14 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
+
+        /// <summary>A development build: the build's own configuration, unless a test sets it.</summary>
+        public static bool isDebugBuild { get; set; } =
+#if DEBUG
+            true;
+#else
+            false;
+#endif
     }
 
     public class WWW
