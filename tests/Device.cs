@@ -7,9 +7,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Starts the game as a device does: a fresh program, offline and a development build unless asked, its own save folder
-/// (with an earlier save laid there when given) and the example's scenes (setUp may change the menu
-/// as the editor holds it before it starts), then takes the example's typed lines.
+/// Starts the game as a device does: a fresh program, offline and a development build unless asked,
+/// its own save folder (with an earlier save laid there when given) and the example's scenes (setUp
+/// may change the menu as the editor holds it before it starts), then takes the example's typed lines.
 /// </summary>
 static class Device
 {
