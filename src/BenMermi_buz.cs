@@ -65,11 +65,11 @@ public class BenMermi_buz : MonoBehaviour
     {
         if (collision.gameObject.tag == "Dusman")
         {
-            GameObject yapilanIfSpawn = (GameObject)Resources.Load("dusman/patlama/mermi_buz_patlama");
+            GameObject prefabPatlama = (GameObject)Resources.Load("dusman/patlama/mermi_buz_patlama");
             float patlama_buz_x = Random.Range(collision.transform.position.x - 0.4f, collision.transform.position.x + 0.4f);
             float patlama_buz_y = Random.Range(collision.transform.position.y - 0.2f, collision.transform.position.y + 0.2f);
             Vector3 patlama_buz_spawn = new Vector3(patlama_buz_x, patlama_buz_y);
-            GameObject patlama_buz = Instantiate(yapilanIfSpawn, patlama_buz_spawn, Quaternion.identity);
+            GameObject patlama_buz = Instantiate(prefabPatlama, patlama_buz_spawn, Quaternion.identity);
             // Parenting to the enemy makes the effect follow and die with it.
             patlama_buz.transform.parent = collision.gameObject.transform;
             // Assumes every object tagged Dusman carries dusman_kat_deneme.

@@ -60,13 +60,13 @@ public class BenMermi_laser : MonoBehaviour
     {
         if (collision.gameObject.tag == "Dusman")
         {
-            GameObject yapilanIfSpawn = (GameObject)Resources.Load("dusman/patlama/lasermermi");
+            GameObject prefabPatlama = (GameObject)Resources.Load("dusman/patlama/lasermermi");
             // The effect lands within ±0.4 x and ±0.2 y of the enemy's centre.
             float patlama_lazer_x = Random.Range(collision.transform.position.x - 0.4f, collision.transform.position.x + 0.4f);
             float patlama_lazer_y = Random.Range(collision.transform.position.y - 0.2f, collision.transform.position.y + 0.2f);
             Vector3 patlama_lazer_spawn = new Vector3(patlama_lazer_x, patlama_lazer_y);
-            GameObject patlama_lazer_1 = Instantiate(yapilanIfSpawn, patlama_lazer_spawn, Quaternion.identity);
-            patlama_lazer_1.transform.parent = collision.gameObject.transform;
+            GameObject patlama_lazer = Instantiate(prefabPatlama, patlama_lazer_spawn, Quaternion.identity);
+            patlama_lazer.transform.parent = collision.gameObject.transform;
             // Requires dusman_kat_deneme on every Dusman-tagged object.
             collision.gameObject.GetComponent<dusman_kat_deneme>().live_strong -= power;
             collision.gameObject.GetComponent<dusman_kat_deneme>().Salla();

@@ -179,11 +179,11 @@ public class BenMermi_mavitop : MonoBehaviour
     {
         if (collision.gameObject.tag == "Dusman")
         {
-            GameObject yapilanIfSpawn = (GameObject)Resources.Load("dusman/patlama/mermi_mavi_top_patlama");
+            GameObject prefabPatlama = (GameObject)Resources.Load("dusman/patlama/mermi_mavi_top_patlama");
             float patlama_mavitop_x = Random.Range(collision.transform.position.x - 0.4f, collision.transform.position.x + 0.4f);
             float patlama_mavitop_y = Random.Range(collision.transform.position.y - 0.2f, collision.transform.position.y + 0.2f);
             Vector3 patlama_mavitop_spawn = new Vector3(patlama_mavitop_x, patlama_mavitop_y);
-            GameObject patlama_mavitop = Instantiate(yapilanIfSpawn, patlama_mavitop_spawn, Quaternion.identity);
+            GameObject patlama_mavitop = Instantiate(prefabPatlama, patlama_mavitop_spawn, Quaternion.identity);
             patlama_mavitop.transform.parent = collision.gameObject.transform;
 
             // Requires dusman_kat_deneme on the hit object.

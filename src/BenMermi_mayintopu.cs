@@ -171,11 +171,11 @@ public class BenMermi_mayintopu : MonoBehaviour
         if (collision.gameObject.tag == "Dusman")
         {
             // Uses the blue ball's impact effect.
-            GameObject yapilanIfSpawn = (GameObject)Resources.Load("dusman/patlama/mermi_mavi_top_patlama");
+            GameObject prefabPatlama = (GameObject)Resources.Load("dusman/patlama/mermi_mavi_top_patlama");
             float patlama_mayintopu_x = Random.Range(collision.transform.position.x - 0.4f, collision.transform.position.x + 0.4f);
             float patlama_mayintopu_y = Random.Range(collision.transform.position.y - 0.2f, collision.transform.position.y + 0.2f);
             Vector3 patlama_mayintopu_spawn = new Vector3(patlama_mayintopu_x, patlama_mayintopu_y);
-            GameObject patlama_mayintopu = Instantiate(yapilanIfSpawn, patlama_mayintopu_spawn, Quaternion.identity);
+            GameObject patlama_mayintopu = Instantiate(prefabPatlama, patlama_mayintopu_spawn, Quaternion.identity);
             patlama_mayintopu.transform.parent = collision.gameObject.transform;
 
             // Every Dusman-tagged object must carry dusman_kat_deneme.

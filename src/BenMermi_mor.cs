@@ -62,13 +62,13 @@ public class BenMermi_mor : MonoBehaviour
     {
         if (collision.gameObject.tag == "Dusman")
         {
-            GameObject yapilanIfSpawn = (GameObject)Resources.Load("dusman/patlama/mormermi");
+            GameObject prefabPatlama = (GameObject)Resources.Load("dusman/patlama/mormermi");
             // Impact offset up to ±0.4 x and ±0.2 y from the enemy centre.
             float patlama_mormermi_x = Random.Range(collision.transform.position.x - 0.4f, collision.transform.position.x + 0.4f);
             float patlama_mormermi_y = Random.Range(collision.transform.position.y - 0.2f, collision.transform.position.y + 0.2f);
-            Vector3 patlama_oklar_spawn = new Vector3(patlama_mormermi_x, patlama_mormermi_y);
-            GameObject patlama_oklar_1 = Instantiate(yapilanIfSpawn, patlama_oklar_spawn, Quaternion.identity);
-            patlama_oklar_1.transform.parent = collision.gameObject.transform;
+            Vector3 patlama_mormermi_spawn = new Vector3(patlama_mormermi_x, patlama_mormermi_y);
+            GameObject patlama_mormermi = Instantiate(prefabPatlama, patlama_mormermi_spawn, Quaternion.identity);
+            patlama_mormermi.transform.parent = collision.gameObject.transform;
 
             // Requires dusman_kat_deneme on the hit object.
             collision.gameObject.GetComponent<dusman_kat_deneme>().live_strong -= power;

@@ -439,9 +439,9 @@ public class GameMenager : MonoBehaviour
             PlayerPowerToplamGO = PlayerPower;
             // The mask's local y spans -1.25 at zero health to 0.5 at full: 50% health gives 0.875
             // - 1.25 = -0.375. A zero starting total divides by zero.
-            float bar_maske_x = ((PlayerPower / PlayerPowerToplam) * 1.75f);
+            float bar_maske_y = ((PlayerPower / PlayerPowerToplam) * 1.75f);
             Player_bar_maske.transform.localPosition = new Vector3(Player_bar_maske.transform.localPosition.x,
-                bar_maske_x - 1.25f,
+                bar_maske_y - 1.25f,
                 Player_bar_maske.transform.localPosition.z);
 
 
@@ -457,9 +457,9 @@ public class GameMenager : MonoBehaviour
                 }
             }
 
-            float dusman_bar_maske_x = ((DusmanPower / DusmanPowerToplam) * 1.75f);
+            float dusman_bar_maske_y = ((DusmanPower / DusmanPowerToplam) * 1.75f);
             Dusman_bar_maske.transform.localPosition = new Vector3(Dusman_bar_maske.transform.localPosition.x,
-                dusman_bar_maske_x - 1.25f, Dusman_bar_maske.transform.localPosition.z);
+                dusman_bar_maske_y - 1.25f, Dusman_bar_maske.transform.localPosition.z);
         } // ilk if kapandı 
 
         detatimeKontrolu += Time.deltaTime;
@@ -539,10 +539,10 @@ public class GameMenager : MonoBehaviour
                     if (PlayerPrefs.GetFloat("dondurma") > 0)
                     {
                         string prefabAdress = "efekler/dondurma";
-                        GameObject prefabPlayer = (GameObject)Resources.Load(prefabAdress);
-                        GameObject instatiatePrefabAçıklama = Instantiate(prefabPlayer,
+                        GameObject prefabEfek = (GameObject)Resources.Load(prefabAdress);
+                        GameObject instatiatePrefabEfek = Instantiate(prefabEfek,
                             hit.transform.gameObject.transform.position, Quaternion.identity);
-                        instatiatePrefabAçıklama.transform.parent = hit.transform.gameObject.transform;
+                        instatiatePrefabEfek.transform.parent = hit.transform.gameObject.transform;
 
                         TimerBgTemizle();
                         TimerlerBaslat();
@@ -560,9 +560,9 @@ public class GameMenager : MonoBehaviour
                 else if (selectedBonusIndex == 3)
                 {
                     string prefabAdress = "efekler/bomba2";
-                    GameObject prefabPlayer = (GameObject)Resources.Load(prefabAdress);
-                    GameObject instatiatePrefabAçıklama = Instantiate(prefabPlayer, BombaBaslangicefekNoktasi.transform.position, Quaternion.identity);
-                    instatiatePrefabAçıklama.GetComponent<BonusBombaEfek>().hedef = hit.transform;
+                    GameObject prefabEfek = (GameObject)Resources.Load(prefabAdress);
+                    GameObject instatiatePrefabEfek = Instantiate(prefabEfek, BombaBaslangicefekNoktasi.transform.position, Quaternion.identity);
+                    instatiatePrefabEfek.GetComponent<BonusBombaEfek>().hedef = hit.transform;
                     // Reset first so a trigger left pending from an earlier bomb does not play the
                     // animation twice.
                     hit.transform.GetChild(1).GetComponent<Animator>().ResetTrigger("basla");

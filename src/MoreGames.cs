@@ -68,9 +68,9 @@ public class MoreGames : MonoBehaviour
 
                 GameObject obje = Instantiate(prefab, prefab.transform.position, Quaternion.identity);
                 obje.transform.parent = GameEklenmeAlani.transform;
-                RectTransform rebj = obje.GetComponent<RectTransform>();
+                RectTransform rect = obje.GetComponent<RectTransform>();
                 // Resets scale after reparenting under the UI parent.
-                rebj.localScale = new Vector3(1, 1, 1);
+                rect.localScale = new Vector3(1, 1, 1);
                 Button btn = obje.GetComponent<Button>();
                 // Copy of i so each listener keeps its own index instead of the final loop value.
                 int index = i;
