@@ -39,7 +39,6 @@ public class BenMermi_mavitop : MonoBehaviour
         // Order is start, control near the end, control near the start, end, as LeanTween's Bezier
         // path reads control points.
         Vector3[] mavi_yol = new[] { mavi_top_baslangic, dengele_finish, dengele_start, mavi_top_hedef };
-        LTBezierPath path = new LTBezierPath(mavi_yol);
         // The path is fixed at launch, so a moving target is not followed.
         LeanTween.move(gameObject, mavi_yol, spead).setOrientToPath2d(true);
         SoundManager.Instance.Cal( gameObject.GetComponent<AudioSource>(), "mavitop");

@@ -34,7 +34,6 @@ public class BenMermi_mayintopu : MonoBehaviour
         Vector3 dengele_start = DengeleStart(mayintop_baslangic, mayintop_hedef);
         // Sequence is start, end control, start control, end for the LeanTween Bezier.
         Vector3[] mayintop_yol = new[] { mayintop_baslangic, dengele_finish, dengele_start, mayintop_hedef };
-        LTBezierPath path = new LTBezierPath(mayintop_yol);
         // The path does not update if the target moves.
         LeanTween.move(gameObject, mayintop_yol, spead).setOrientToPath2d(true);
         SoundManager.Instance.Cal( gameObject.GetComponent<AudioSource>(), "mermi_mayintopu");

@@ -70,7 +70,7 @@ public class BonusBombaEfek : MonoBehaviour
             float toplam = collision.gameObject.GetComponent<dusman_kat_deneme>().GetTotalPower();
             // With toplam 400 and power 50, the hit removes 400 * 50 / 100 = 200.
             float solanhasar = toplam * power/100;
-            collision.gameObject.GetComponent<dusman_kat_deneme>().live_strong -= toplam * power / 100;
+            collision.gameObject.GetComponent<dusman_kat_deneme>().live_strong -= solanhasar;
             collision.gameObject.GetComponent<dusman_kat_deneme>().Salla();
             KendiniYoket();
 

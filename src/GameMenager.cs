@@ -758,7 +758,7 @@ public class GameMenager : MonoBehaviour
         // of 0 skips the loop and hides at once.
         for (float timer = saniye; timer > 0; timer -= Time.deltaTime)
         {
-            float progress = timer / saniye * 1;
+            float progress = timer / saniye;
             timerNesnesi.GetComponent<Image>().fillAmount = progress;
             yield return null;
         }

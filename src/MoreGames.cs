@@ -53,8 +53,7 @@ public class MoreGames : MonoBehaviour
 
     void Processjson(string jsonString)
     {
-        MoreGamesModel mgModel = new MoreGamesModel();
-        mgModel = JsonUtility.FromJson<MoreGamesModel>(jsonString);
+        MoreGamesModel mgModel = JsonUtility.FromJson<MoreGamesModel>(jsonString);
         // Stores the time of the last successful parse under "games".
         PlayerPrefs.SetString("games", DateTime.Now.ToString());
         // The list is built only when aktif is 1.
@@ -87,9 +86,8 @@ public class MoreGames : MonoBehaviour
 
     void GoToGame(string message)
     {
-        string url = string.Empty;
         // Opens the store page for the given package id.
-        url = "market://details?id=" + message;
+        string url = "market://details?id=" + message;
         Application.OpenURL(url);
     }
 

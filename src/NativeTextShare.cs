@@ -24,11 +24,10 @@ public class NativeTextShare : MonoBehaviour
     public void ShareText()
     {
         string title = "Challenging battle awaits you " + "\n";
-        string packageName = "com.milelio.towerwar " + "\n";
         string linkapps = "For Android: https://play.google.com/store/apps/details?id=com.milelio.towerwar " + "\n";
         linkapps += "For IOS: https://itunes.apple.com/us/app/tower-of-war/id1440777040 " + "\n";
         Debug.Log("paylaş");
-        // Shares the title and store links; packageName is not part of the shared text.
+        // Shares the title and store links.
         NatShare.ShareText(title + linkapps, null);
             
     }
@@ -36,16 +35,14 @@ public class NativeTextShare : MonoBehaviour
         public void ReteUs()
         {
         string packageName = "com.milelio.towerwar";
-        string url = string.Empty;
         // The market scheme opens the Android store page for this package.
-        url = "market://details?id=" + packageName; //android
+        string url = "market://details?id=" + packageName; //android
             Application.OpenURL(url);
         }
 
     public void Facebook()
     {
-        string url = string.Empty;
-        url = "https://www.facebook.com/Tower-War-259540914695882/";
+        string url = "https://www.facebook.com/Tower-War-259540914695882/";
         Application.OpenURL(url);
     }
 }

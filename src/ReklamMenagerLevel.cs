@@ -138,8 +138,7 @@ public class ReklamMenagerLevel : MonoBehaviour
     private void UnityVideoAdsRequest()
     {
         ReklamStart reklam = new ReklamStart();
-        string gameId = string.Empty;
-        gameId = reklam.unity_video_adroid;
+        string gameId;
         #if UNITY_IOS
             gameId = reklam.unity_video_ios;
         #else
