@@ -93,8 +93,7 @@ public static class Host
     static void Look(GameObject go, int depth)
     {
         var text = go.GetComponent<TMP_Text>();
-        var position = go.transform.position;
-        Console.WriteLine(new string(' ', depth * 2) + go.name + $" ({position.x:0.##}, {position.y:0.##})"
+        Console.WriteLine(new string(' ', depth * 2) + go.name + " " + go.transform.position
             + (text != null ? " \"" + text.text + "\"" : ""));
         for (int i = 0; i < go.transform.childCount; i++)
             if (go.transform.GetChild(i).gameObject.activeSelf) Look(go.transform.GetChild(i).gameObject, depth + 1);
