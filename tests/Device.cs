@@ -64,7 +64,9 @@ static class Device
     public static dusman_kat_deneme Dusman(GameMenager manager, int i) =>
         manager.dusman_kat_ekleme_noktasi[i].transform.GetChild(0).GetComponent<dusman_kat_deneme>();
 
-    public static string Text(string name) => Find(name).GetComponent<TMP_Text>().text;
+    public static string Text(string name) => Text(Find(name));
+
+    public static string Text(GameObject go) => go.GetComponent<TMP_Text>().text;
 
     /// <summary>The floors standing on the spawn points, each as floor+weapon prefab names.</summary>
     public static string Tower(GameObject[] points) => string.Join(",", points

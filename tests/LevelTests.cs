@@ -1,13 +1,10 @@
 using System.Linq;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class LevelTests
 {
-    static string Text(GameObject go) => go.GetComponent<TMP_Text>().text;
-
     [Fact]
     public void PlaygameOnAFreshInstallBuildsLevelOneFromTheData()
     {
@@ -27,8 +24,8 @@ public class LevelTests
         Assert.Equal("dusman_kat1+dusman_silah2,dusman_kat1+dusman_silah1,dusman_kat2+dusman_silah0",
             Device.Tower(manager.dusman_kat_ekleme_noktasi));
         Assert.Equal(new[] { "1", "2", "3", "4" },
-            new[] { manager.KalkanText, manager.IksirText, manager.DondurmaText, manager.BombaText }.Select(Text));
-        Assert.Equal("0", Text(manager.parasay));
+            new[] { manager.KalkanText, manager.IksirText, manager.DondurmaText, manager.BombaText }.Select(Device.Text));
+        Assert.Equal("0", Device.Text(manager.parasay));
         Assert.Single(manager.bgLer, bg => bg.activeSelf);
         Assert.False(manager.PanelUI.activeSelf);
         Assert.False(manager.hendBen.activeSelf);
@@ -92,7 +89,7 @@ public class LevelTests
         var timer = manager.dondurmaPanel.transform.GetChild(2).gameObject;
         Assert.True(timer.activeSelf && timer.GetComponent<Image>().fillAmount < 1);
         Assert.Equal(1, PlayerPrefs.GetFloat("dondurma"));
-        Assert.Equal("1", Text(manager.DondurmaText));
+        Assert.Equal("1", Device.Text(manager.DondurmaText));
         Assert.Equal(-1, manager.selectedBonusIndex);
         Assert.False(weapon.enabled);
 
@@ -112,7 +109,7 @@ public class LevelTests
         Assert.Equal(manager.BombaBaslangicefekNoktasi.position, Device.Find("bomba2(Clone)").transform.position);
         Assert.Contains("basla", floor.transform.GetChild(1).GetComponent<Animator>().triggers);
         Assert.Equal(0, PlayerPrefs.GetFloat("bomba"));
-        Assert.Equal("0", Text(manager.BombaText));
+        Assert.Equal("0", Device.Text(manager.BombaText));
 
         Device.Do("wait 1");
         Assert.Equal(30, floor.live_strong);
@@ -128,10 +125,10 @@ public class LevelTests
         Device.Ben(manager, 1).live_strong = 100;
         Device.Do("wait 0.2");
         Assert.True(manager.dusman_kat_ekleme_noktasi[0] == null);
-        Assert.NotEqual("100", Text(manager.parasay));
+        Assert.NotEqual("100", Device.Text(manager.parasay));
 
         Device.Do("wait 0.5");
-        Assert.Equal("100", Text(manager.parasay));
+        Assert.Equal("100", Device.Text(manager.parasay));
         Assert.Equal(100f / 200 * 1.75f - 1.25f, manager.Dusman_bar_maske.transform.localPosition.y, 4);
         Assert.Equal(200f / 250 * 1.75f - 1.25f, manager.Player_bar_maske.transform.localPosition.y, 4);
     }
